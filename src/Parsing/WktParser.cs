@@ -24,6 +24,17 @@ namespace Parsing
         private readonly ValueParserBase reader;
 
         /// <summary>
+        /// Creates a parser over the given reader, with an empty stack.
+        /// </summary>
+        /// <param name="reader">WKT reader.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public WktParser(ValueParserBase reader)
+        {
+            this.reader = reader;
+            this.stack = new Stack<object>();
+        }
+
+        /// <summary>
         /// Converts into wkt object model.
         /// </summary>
         /// <returns>Wkt object model.</returns>
@@ -188,6 +199,16 @@ namespace Parsing
             /// Token value.
             /// </summary>
             private string name;
+
+            /// <summary>
+            /// Creates a token for the given name.
+            /// </summary>
+            /// <param name="name">Node name, or null.</param>
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            public NameToken(string name)
+            {
+                SetName(name);
+            }
 
             /// <summary>
             /// Gets token value.

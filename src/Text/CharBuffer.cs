@@ -8,7 +8,7 @@ namespace Text
     /// </summary>
     internal class CharBuffer
     {
-        private char[] buffer;
+        private char[] buffer = EmptyBuffer;
         private int length;
 
         private static readonly char[] EmptyBuffer = new char[0];

@@ -1,12 +1,28 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using Wkt.NET.Conversion;
 
 namespace Wkt.NET.Linq
 {
     public partial class WktArray : WktValue, IList<WktValue>
     {
         readonly List<WktValue> _values;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public WktArray(params object[] values) : base(WktConverter.ToValueList(values))
+        {
+            // The converted list is both the Value that ArrayToString reads and the list edited
+            // through IList.
+            _values = (List<WktValue>)Value;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public WktArray(IEnumerable values) : base(WktConverter.ToValueList(values))
+        {
+            _values = (List<WktValue>)Value;
+        }
 
         #region IEnumerable<WktValue> Members
 

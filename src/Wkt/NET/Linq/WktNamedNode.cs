@@ -15,6 +15,12 @@ namespace Wkt.NET.Linq
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public WktNamedNode(string key, string name, params object[] values) : base(key, values)
+        {
+            _name = name;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString(IFormatProvider provider)
         {
             // A comma is inserted only when the node has children; otherwise that argument is null

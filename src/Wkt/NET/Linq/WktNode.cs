@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Runtime.CompilerServices;
 
 namespace Wkt.NET.Linq
@@ -11,6 +12,18 @@ namespace Wkt.NET.Linq
             get;
             [MethodImpl(MethodImplOptions.NoInlining)]
             private set;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public WktNode(string key, params object[] values) : base(values)
+        {
+            Key = key;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public WktNode(string key, IEnumerable values) : base(values)
+        {
+            Key = key;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -20,6 +20,12 @@ namespace Wkt.NET.Linq
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public WktValue(object value)
+        {
+            this.Value = value;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public sealed override string ToString()
         {
             return this.ToString(DefaultProvider);
@@ -34,10 +40,10 @@ namespace Wkt.NET.Linq
                 return string.Empty;
             else if (this.Value is string)
                 return string.Format(provider, "[{0}]", this.Value);
-            else if (this.Value is double || this.Value is float || this.Value is decimal) // we don't care what type they are just that they are numeric
+            else if (this.Value is int || this.Value is double || this.Value is float || this.Value is decimal) // we don't care what type they are just that they are numeric
                 return string.Format(provider, "{0}", this.Value);
             else if (this.Value.GetType().IsEnum)
-                return Enum.Format(this.Value.GetType(), this.Value, "D");
+                return System.Enum.Format(this.Value.GetType(), this.Value, "D");
             else // Guid & DateTime
                 return string.Format(provider, "[{0}]", this.Value);
         }

@@ -14,7 +14,7 @@ namespace Wkt.NET.Serialization
         /// <summary>
         /// Format provider.
         /// </summary>
-        private IFormatProvider formatProvider;
+        private IFormatProvider formatProvider = WktValue.DefaultProvider;
 
         /// <summary>
         /// Array serialization type mode.
@@ -24,12 +24,12 @@ namespace Wkt.NET.Serialization
         /// <summary>
         /// Array seperator for wkt value.
         /// </summary>
-        private string arraySeparator;
+        private string arraySeparator = ",";
 
         /// <summary>
         /// Node seperator.
         /// </summary>
-        private string nodeSeparator;
+        private string nodeSeparator = ",";
 
         /// <summary>
         /// Gets or sets format provider used for serializing values.
@@ -108,7 +108,7 @@ namespace Wkt.NET.Serialization
         public static WktSerializationSettings CreateDefaultSettings()
         {
             // Each call returns a new instance, so changing one settings object does not affect
-            // others; fields start at their type defaults.
+            // others; both separators start as "," and the provider as the invariant culture.
             return new WktSerializationSettings();
         }
     }

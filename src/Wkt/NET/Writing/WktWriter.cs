@@ -16,6 +16,18 @@ namespace Wkt.NET.Writing
         private readonly StringBuilder _writer;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public WktWriter() : this(WktSerializationSettings.CreateDefaultSettings())
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public WktWriter(WktSerializationSettings settings)
+        {
+            _settings = settings;
+            _writer = new StringBuilder();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public string Write(object o)
         {
             // Anything that is not a WktValue is rejected before writing starts.
