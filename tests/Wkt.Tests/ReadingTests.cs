@@ -35,16 +35,16 @@ namespace Wkt.Tests
 
             var node = Assert.IsType<WktNode>(WktConvert.Deserialize(stream));
 
-            Assert.Equal("POINT[1.52.5]", node.ToString());
+            Assert.Equal("POINT[1.5,2.5]", node.ToString());
             Assert.False(stream.CanRead);
         }
 
         [Theory]
         [InlineData("", typeof(WktArray), "")]
         [InlineData("42", typeof(WktValue), "42")]
-        [InlineData("1 [a b] 2.5", typeof(WktArray), "1[a b]2.5")]
-        [InlineData("(1,2)", typeof(WktNode), "[12]")]
-        [InlineData("A[1,2", typeof(WktNode), "A[12]")]
+        [InlineData("1 [a b] 2.5", typeof(WktArray), "1,[a b],2.5")]
+        [InlineData("(1,2)", typeof(WktNode), "[1,2]")]
+        [InlineData("A[1,2", typeof(WktNode), "A[1,2]")]
         [InlineData("1]", typeof(WktArray), "1")]
         public void Deserialize_TopLevelTextGivesOneRoot(string text, Type rootType, string expected)
         {

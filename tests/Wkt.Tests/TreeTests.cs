@@ -32,7 +32,7 @@ namespace Wkt.Tests
             Assert.Equal("[a b]", new WktValue("a b").ToString());
             Assert.Equal("1", new WktValue(ArraySerializeType.Parentheses).ToString());
             Assert.Equal("1,5", new WktValue(1.5).ToString(new NumberFormatInfo { NumberDecimalSeparator = "," }));
-            Assert.Equal("P[1[a]]", new WktNode("P", 1, "a").ToString());
+            Assert.Equal("P[1,[a]]", new WktNode("P", 1, "a").ToString());
             Assert.Equal("GEOGCS[[WGS 84],UNIT[1]]", new WktNamedNode("GEOGCS", "WGS 84", new WktNode("UNIT", 1)).ToString());
             Assert.Equal("GEOGCS[[WGS 84]]", new WktNamedNode("GEOGCS", "WGS 84").ToString());
         }
@@ -48,7 +48,7 @@ namespace Wkt.Tests
             array[0] = new WktValue("z");
 
             Assert.Equal(3, array.Count);
-            Assert.Equal("[z]23", array.ToString());
+            Assert.Equal("[z],2,3", array.ToString());
         }
 
         [Fact]

@@ -147,10 +147,10 @@ namespace Wkt.NET.Linq
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected string ArrayToString(System.IFormatProvider provider)
         {
-            // Items are joined with no separator, so this text is not the same as what WktWriter
-            // writes with its configured separators.
+            // Items are joined with a comma, the default separator of WktWriter, so adjacent
+            // values stay apart.
             var values = ((IEnumerable<WktValue>)Value).Select(x => x.ToString(provider));
-            return string.Join("", values.ToArray());
+            return string.Join(",", values.ToArray());
         }
 
         #endregion
