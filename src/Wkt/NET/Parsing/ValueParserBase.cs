@@ -8,13 +8,11 @@ namespace Wkt.NET.Parsing
     internal abstract class ValueParserBase : IDisposable
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
         public object GetParsedValue()
         {
             return this.parsedValue;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
         private void SetParsedValue( object value )
         {
            this.parsedValue = value;
@@ -24,13 +22,11 @@ namespace Wkt.NET.Parsing
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
         public Tokens.TokenKind GetKind()
         {
             return this.kind;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
         private void SetKind( Tokens.TokenKind value )
         {
             this.kind = value;
@@ -39,13 +35,11 @@ namespace Wkt.NET.Parsing
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
         public CultureInfo GetCulture()
         {
             return this.culture;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
         public void SetCulture( CultureInfo value )
         {
            this.culture = value;
@@ -158,13 +152,11 @@ namespace Wkt.NET.Parsing
         protected class ParseRequest
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            [System.Runtime.CompilerServices.SpecialName]
             public Tokens.TokenKind GetSourceKind()
             {
                 return this.sourceKind;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            [System.Runtime.CompilerServices.SpecialName]
             private void SetSourceKind( Tokens.TokenKind value )
             {
                 this.sourceKind = value;
@@ -173,13 +165,11 @@ namespace Wkt.NET.Parsing
 
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            [System.Runtime.CompilerServices.SpecialName]
             public string GetText()
             {
                 return this.text;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            [System.Runtime.CompilerServices.SpecialName]
             private void SetText( string value )
             {
                 this.text = value;
