@@ -9,7 +9,7 @@ namespace Wkt.NET.Linq
         /// <summary>
         /// Printing uses the invariant culture by default so decimals always use a dot.
         /// </summary>
-        internal static IFormatProvider DefaultProvider = (IFormatProvider)CultureInfo.InvariantCulture;
+        internal static IFormatProvider DefaultProvider = CultureInfo.InvariantCulture;
 
         public object Value
         {

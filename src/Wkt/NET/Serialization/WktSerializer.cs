@@ -31,7 +31,7 @@ namespace Wkt.NET.Serialization
         public string Serialize(object obj)
         {
             // Uses default writer settings; only WktValue instances are accepted.
-            return (string)new WktWriter().Write(obj);
+            return new WktWriter().Write(obj);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
