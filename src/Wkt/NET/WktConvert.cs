@@ -17,8 +17,7 @@ namespace Wkt.NET {
         public static object Deserialize(Stream data)
         {
             // A new serializer is built per call, so no state is shared between calls.
-            WktSerializer serializer = new WktSerializer();
-            return serializer.Deserialize(data);
+            return new WktSerializer().Deserialize(data);
         }
 
         /// <summary>
@@ -31,8 +30,7 @@ namespace Wkt.NET {
         {
             // Same as the stream overload; each call gets its own serializer, so concurrent calls
             // do not share one instance.
-            WktSerializer serializer = new WktSerializer();
-            return serializer.Deserialize(data);
+            return new WktSerializer().Deserialize(data);
         }
     }
 }

@@ -37,8 +37,7 @@ namespace Wkt.NET.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Serialize(object obj, WktSerializationSettings settings)
         {
-            var writer = new WktWriter(settings);
-            return writer.Write(obj);
+            return new WktWriter(settings).Write(obj);
         }
     }
 }

@@ -88,9 +88,7 @@ namespace Wkt.NET.Writing
         char GetOpeningCharArray()
         {
             // Any style other than Parentheses writes square brackets.
-            var formatType = _settings.ArraySerializeType;
-
-            if (formatType == ArraySerializeType.Parentheses)
+            if (_settings.ArraySerializeType == ArraySerializeType.Parentheses)
                 return '(';
             return '[';
         }
@@ -98,9 +96,7 @@ namespace Wkt.NET.Writing
         [MethodImpl(MethodImplOptions.NoInlining)]
         char GetClosingCharArray()
         {
-            var formatType = _settings.ArraySerializeType;            
-
-            if (formatType == ArraySerializeType.Parentheses)
+            if (_settings.ArraySerializeType == ArraySerializeType.Parentheses)
                 return ')';
             return ']';
         }
