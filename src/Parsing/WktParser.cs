@@ -180,9 +180,9 @@ namespace Parsing
         /// Dispose method.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected virtual void Dispose(bool isDisposed)
+        protected virtual void Dispose(bool disposing)
         {
-            if (isDisposed)
+            if (disposing)
             {
                 // The parser disposes the reader it holds, so the reader must not be used after
                 // this.

@@ -49,7 +49,7 @@ namespace Wkt.NET.Writing
                 // A node writes its key directly followed by the opening bracket, so the key never
                 // gets a separator.
                 _writer.Append(node.Key)
-                       .Append(GetOpeningCharArray());
+                       .Append(GetOpeningBracket());
 
                 for (int i = 0; i < node.Count; i++)
                 {
@@ -60,7 +60,7 @@ namespace Wkt.NET.Writing
                         _writer.Append(_settings.NodeSeparator);
                 }
 
-                _writer.Append(GetClosingCharArray());
+                _writer.Append(GetClosingBracket());
                 return;
             }
 
@@ -68,14 +68,14 @@ namespace Wkt.NET.Writing
             if (arr != null)
             {
                 // Lists use the same bracket style as nodes but the array separator between items.
-                _writer.Append(GetOpeningCharArray());
+                _writer.Append(GetOpeningBracket());
                 for (int i = 0; i < arr.Count; i++)
                 {
                     WriteElement(arr[i]);
                     if (i <= arr.Count - 2)
                         _writer.Append(_settings.ArraySeparator);
                 }
-                _writer.Append(GetClosingCharArray());
+                _writer.Append(GetClosingBracket());
                 return;
             }
 
@@ -85,7 +85,7 @@ namespace Wkt.NET.Writing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        char GetOpeningCharArray()
+        char GetOpeningBracket()
         {
             // Any style other than Parentheses writes square brackets.
             if (_settings.ArraySerializeType == ArraySerializeType.Parentheses)
@@ -94,7 +94,7 @@ namespace Wkt.NET.Writing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        char GetClosingCharArray()
+        char GetClosingBracket()
         {
             if (_settings.ArraySerializeType == ArraySerializeType.Parentheses)
                 return ')';
